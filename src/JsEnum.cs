@@ -157,7 +157,7 @@ namespace DocumentationHelper.ParcerLib
 			// The pattern keys on the registration call rather than on the object, so only enums
 			// that are actually registered produce a stub. The optional boolean argument is
 			// accepted and kept in the copied call.
-			string matchEnumPattern = @"(?<enumName>Telerik\.Web\.UI\.\w[\w\d]*)\.registerEnum\(" + // 'Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.registerEnum('
+			string matchEnumPattern = @"(?<enumName>Telerik\.Web\.UI\.\w[\w\d\.]*)\.registerEnum\(" + // 'Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.registerEnum('
 
 				//enum name
 				@"\s*[\'\""][\w\d\.]+[\'\""]\s*" +

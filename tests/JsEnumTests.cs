@@ -77,6 +77,24 @@ namespace DocumentationHelper.ParcerLib.Tests
 		}
 
 		[Fact]
+		public void MsAjaxEnumInNestedNamespaceKeepsItsFullName()
+		{
+			string js = Lines(
+				"Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.prototype = { Small: 0, Large: 1 };",
+				"Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.registerEnum('Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType');");
+
+			Assert.Equal(Lines(
+				"Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType = function()",
+				"\t{",
+				"\t/// <summary></summary>",
+				"\t/// <field name=\"Small\"></field>",
+				"\t/// <field name=\"Large\"></field>",
+				"\t};",
+				"Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.prototype = { Small: 0, Large: 1 }",
+				"Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType.registerEnum('Telerik.Web.UI.Grid.Web.Enums.ToolbarImageSetType');"), Stubs(js));
+		}
+
+		[Fact]
 		public void MsAjaxEnumWithoutPrototypeHasNoFields()
 		{
 			string js = "Telerik.Web.UI.Missing.registerEnum(\"Telerik.Web.UI.Missing\");";
