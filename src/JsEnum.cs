@@ -192,12 +192,14 @@ namespace DocumentationHelper.ParcerLib
 				enumSB.Append(Environment.NewLine);
 
 				//fields
+				// The value takes the spaces on either side of it itself: a \s* beside it would let a
+				// prototype that does not match backtrack through every way of splitting them.
 				objectMatchPattern =
 					enumName + @"\.prototype\s*=\s*\{" +
 					@"(\s*(?<filelds>\w[\w\d]*" +
-					@"\s*\:\s*" +
+					@"\s*\:" +
 					@"[\w\d\'\""\+\(\)\s*]+)" +
-					@"\s*\,?)+\s*\}";
+					@"\,?)+\s*\}";
 
 				// If no prototype object literal is found, the match fails, no fields are written
 				// and an empty value is appended after the stub.

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace DocumentationHelper.ParcerLib.Tests
@@ -106,6 +107,23 @@ namespace DocumentationHelper.ParcerLib.Tests
 				"\t};",
 				"",
 				"Telerik.Web.UI.Missing.registerEnum(\"Telerik.Web.UI.Missing\");"), Stubs(js));
+		}
+
+		[Fact]
+		public void MsAjaxPrototypeThatDoesNotMatchIsGivenUpQuickly()
+		{
+			StringBuilder jsSB = new StringBuilder("Telerik.Web.UI.Long.prototype = { ");
+			for (int i = 0; i < 40; i++)
+			{
+				jsSB.AppendFormat("F{0}: {0}, ", i);
+			}
+			jsSB.Append("Last: -1 };");
+			jsSB.Append("Telerik.Web.UI.Long.registerEnum('Telerik.Web.UI.Long');");
+			string js = jsSB.ToString();
+
+			Task<string> stubsTask = Task.Run(() => Stubs(js));
+
+			Assert.True(stubsTask.Wait(TimeSpan.FromSeconds(5)));
 		}
 	}
 }
