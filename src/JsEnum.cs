@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -203,7 +202,7 @@ namespace DocumentationHelper.ParcerLib
 
 				// If no prototype object literal is found, the match fails, no fields are written
 				// and an empty value is appended after the stub.
-				objectMatch = System.Text.RegularExpressions.Regex.Match(jsFileContent, objectMatchPattern);
+				objectMatch = Regex.Match(jsFileContent, objectMatchPattern);
 
 				foreach (Capture filedMatch in objectMatch.Groups["filelds"].Captures)
 				{
