@@ -66,7 +66,7 @@ namespace DocumentationHelper.ParcerLib
 
 				@"\s*\,\s*\{" +
 
-				//fileds
+				//fields
 				@"(\s*(?<field>\w[\w\d]*" +
 				@"\s*\:\s*" +
 				@"[\w\d]+)\s*\,?)+";
@@ -89,7 +89,7 @@ namespace DocumentationHelper.ParcerLib
 				enumSB.Append(XmlCommentHelper.OffsetLeft);
 				enumSB.Append("{");
 				enumSB.Append(Environment.NewLine);
-				//enum summand
+				//enum summary
 				enumSB.Append(XmlCommentHelper.GetSummaryTag(String.Empty));
 				enumSB.Append(Environment.NewLine);
 
@@ -195,7 +195,7 @@ namespace DocumentationHelper.ParcerLib
 				// prototype that does not match backtrack through every way of splitting them.
 				objectMatchPattern =
 					enumName + @"\.prototype\s*=\s*\{" +
-					@"(\s*(?<filelds>\w[\w\d]*" +
+					@"(\s*(?<field>\w[\w\d]*" +
 					@"\s*\:" +
 					@"[\w\d\'\""\+\(\)\s*]+)" +
 					@"\,?)+\s*\}";
@@ -204,11 +204,11 @@ namespace DocumentationHelper.ParcerLib
 				// and an empty value is appended after the stub.
 				objectMatch = Regex.Match(jsFileContent, objectMatchPattern);
 
-				foreach (Capture filedMatch in objectMatch.Groups["filelds"].Captures)
+				foreach (Capture fieldCapture in objectMatch.Groups["field"].Captures)
 				{
 					// Values may hold quotes, parentheses or "+" but no colon, so the first two
 					// parts are the name and the value.
-					partsResult = filedMatch.Value.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
+					partsResult = fieldCapture.Value.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
 					fieldName = partsResult[0].Trim();
 					fieldValue = partsResult[1].Trim();
 
