@@ -111,7 +111,6 @@ namespace DocumentationHelper.ParcerLib
 					// the split always gives exactly two parts here.
 					string[] tmpResult = fieldCapture.Value.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 					string fieldName = tmpResult[0].Trim();
-					string fieldValue = tmpResult[1].Trim();
 
 					enumSB.Append(XmlCommentHelper.GetFieldTag(fieldName));
 					enumSB.Append(Environment.NewLine);
@@ -174,7 +173,7 @@ namespace DocumentationHelper.ParcerLib
 			string objectMatchPattern;
 			Match objectMatch;
 			string[] partsResult;
-			string fieldName, fieldValue;
+			string fieldName;
 			foreach (Match enumMatch in enumMatches)
 			{
 				enumSB = new StringBuilder();
@@ -210,7 +209,6 @@ namespace DocumentationHelper.ParcerLib
 					// parts are the name and the value.
 					partsResult = fieldCapture.Value.Split(new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries);
 					fieldName = partsResult[0].Trim();
-					fieldValue = partsResult[1].Trim();
 
 					enumSB.Append(XmlCommentHelper.GetFieldTag(fieldName));
 					enumSB.Append(Environment.NewLine);
