@@ -121,9 +121,9 @@ namespace DocumentationHelper.ParcerLib
 					prototypeSB.Append(Environment.NewLine);
 				}
 
-				// remove the last comma from the last comma
-				int lastPrototypeFieldIndex = Environment.NewLine.Length + 1;
-				prototypeSB.Remove(prototypeSB.Length - lastPrototypeFieldIndex, 1);
+				// remove the comma after the last field, which stands just before the last new line
+				int lastCommaOffset = Environment.NewLine.Length + 1;
+				prototypeSB.Remove(prototypeSB.Length - lastCommaOffset, 1);
 
 				//};
 				prototypeSB.Append("}");
