@@ -14,7 +14,7 @@ namespace DocumentationHelper.ParcerLib
 		private string _enumAsVsDoc;
 
 		/// <summary>
-		/// successive new-line separated comments declaring the dom element 
+		/// successive new-line separated lines of the enum's documentation stub
 		/// </summary>
 		internal string EnumAsVsDoc
 		{
